@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using System.Reflection;
 using System.Text;
 using System.Linq;
-using ZCompression.Zip;
+using Ionic.Zip;
 using PWGCOMMAND;
 using VELRIRIX;
 using ProgressForm;
@@ -86,7 +86,7 @@ namespace PWGGlobals
         {
             /*----------CONTRACTS | VEHICLE_TYPE |    SubDirName |         NodeName |      NodeIDS |  VehiclesFileName |   TemplateFileName |  ImageFileName |  ProtocolDir  */
             new s_VEHICLE_INFO( CONTRACTS.CAR,   VEHICLE_TYPE.CAR,      "Car",        "Cars",  "IDS_VEHICLES_CARS",  "AUTO",   "DefaultTemplateCar",  "DefaultCars",      "Car"),
-            new s_VEHICLE_INFO( CONTRACTS.MOTO,  VEHICLE_TYPE.MOTORBKE, "Bike",        "Bike",  "IDS_VEHICLES_BIKES", "MOTO",   "DefaultTemplateBike", "DefaultBike",      "Bike"),
+            new s_VEHICLE_INFO( CONTRACTS.MOTO,  VEHICLE_TYPE.BIKE,     "Bike",        "Bike",  "IDS_VEHICLES_BIKES", "MOTO",   "DefaultTemplateBike", "DefaultBike",      "Bike"),
             new s_VEHICLE_INFO( CONTRACTS.TRACT, VEHICLE_TYPE.TRACTOR,  "Tractor",     "Tractors", "IDS_VEHICLES_TRACTORS", "TRTT",   "DefaultTemplateTractor", "DefaultTractors",      "Tractor"),
             new s_VEHICLE_INFO( CONTRACTS.BOAT,  VEHICLE_TYPE.BOAT,     "Boat",        "Boat",  "IDS_VEHICLES_BOATS", "BOAT",   "DefaultTemplateBoat", "DefaultBoat",      "Boat")
         };
