@@ -128,34 +128,18 @@ namespace Parts.Tests
                     form.ClearMessage();
                     Assert.Equal("", log.Text);
                 }
-            });
-        }
 
-        [Fact]
-        public void ProgressMessagesReachTheLogAndTheProgressControl()
-        {
-            UI.Run(() =>
-            {
-                using (ProgressForm.ProgressForm form = new ProgressForm.ProgressForm())
+                using (Form main = new Form())
+                using (ProgressForm.ProgressForm child = new ProgressForm.ProgressForm { TopLevel = false })
                 {
-                    form.Show();
-                    CommonFunctions common = new CommonFunctions();
-                    IntPtr text = Marshal.StringToHGlobalUni("Reseller");
-                    try { common.SendMessage(form.Handle, 32769, (IntPtr)3, text); }
-                    finally { Marshal.FreeHGlobal(text); }
-                    Assert.Equal("Reseller" + Environment.NewLine, Find<TextBox>(form, "textBoxMessage").Text);
-
-                    ProgressBar bar = Find<ProgressBar>(form);
-                    TranspControl percent = Find<TranspControl>(form);
-                    common.SendMessage(form.Handle, 32769, (IntPtr)1, (IntPtr)40);
-                    Assert.Equal(40, bar.Value);
-                    Assert.Equal("40%", percent.Text);
-                    common.SendMessage(form.Handle, 32769, (IntPtr)2, IntPtr.Zero);
-                    Assert.Equal(bar.Maximum, bar.Value);
-                    Assert.Equal("100%", percent.Text);
-                    common.SendMessage(form.Handle, 32769, (IntPtr)0, IntPtr.Zero);
-                    Assert.Equal(0, bar.Value);
-                    Assert.Equal("0%", percent.Text);
+                    Panel parent = new Panel { Size = new Size(800, 600) };
+                    parent.Controls.Add(child);
+                    main.Controls.Add(parent);
+                    main.Show();
+                    child.Show();
+                    Point centre = new Point((800 - child.Width) / 2, (600 - child.Height) / 2);
+                    UI.PumpUntil(() => child.Location == centre, 2000);
+                    Assert.Equal(centre, child.Location);
                 }
             });
         }

@@ -307,7 +307,7 @@ namespace Parts.Tests
                         new s_TEMPLATE_LANGUAGE { ID = "en" },
                         new s_TEMPLATE_LANGUAGE { ID = "it", FileName = "Custom", DlfileName = "Custom", Startup = true }
                     },
-                    VehicleList = new List<s_TEMPLATE_VEHICLE> { new s_TEMPLATE_VEHICLE { Brand = "Alfa" }, new s_TEMPLATE_VEHICLE { Brand = "Fiat" } }
+                    VehicleList = new List<s_TEMPLATE_VEHICLE> { new s_TEMPLATE_VEHICLE { Brand = "Alfa" }, new s_TEMPLATE_VEHICLE { Brand = "Citroën" } }
                 };
 
                 Assert.Equal(0, UpgradeTemplateGraphics(dir, template, 0));
@@ -327,7 +327,7 @@ namespace Parts.Tests
                 PWGIII.UploadFile(0, @"\user\AUTOUSR.dat", new byte[1], 1);
                 Assert.Equal(0, UpgradeTemplateVehicleList(dir, template, 0, false));
                 Assert.Null(Device(@"\user\AUTOUSR.dat"));
-                Assert.Equal("Alfa" + Environment.NewLine + "Fiat" + Environment.NewLine, Encoding.Default.GetString(Device(@"\user\Automfg.dat")));
+                Assert.Equal("Alfa" + Environment.NewLine + "Citroën" + Environment.NewLine, Encoding.Default.GetString(Device(@"\user\Automfg.dat")));
 
                 template.VehiclesFileName = "Mine";
                 File.WriteAllText(Path.Combine(dir, "Mine.lst"), Row("7", "Jeep", "PF0700", "PI0701") + Row("8", "Jeep"));

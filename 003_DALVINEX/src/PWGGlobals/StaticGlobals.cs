@@ -1130,7 +1130,7 @@ namespace PWGGlobals
                 String langText = "M" + String.Format("{0:D4}", AddressCounter) + ";" +
                                   PWGTemplate.GetDefaultExtension(language.ID) + "1;" +
                                   PWGTemplate.GetDeviceDesc(language.ID) + Environment.NewLine;
-                mStream.Write(Encoding.Default.GetBytes(langText), 0, langText.Length);
+                mStream.Write(Encoding.Default.GetBytes(langText), 0, Encoding.Default.GetByteCount(langText));
                 AddressCounter++;
             }
             string FileName = PWGTemplate.DefaultLanguageFileName + ".IDX";
@@ -1287,7 +1287,7 @@ namespace PWGGlobals
                     foreach (s_TEMPLATE_VEHICLE Brand in TEMPLATE.VehicleList)
                     {
                         String entryLine = Brand.Brand + Environment.NewLine;
-                        mStream.Write(Encoding.Default.GetBytes(entryLine), 0, entryLine.Length);
+                        mStream.Write(Encoding.Default.GetBytes(entryLine), 0, Encoding.Default.GetByteCount(entryLine));
                     }
                     progressForm.SetMessage(DeviceFileName);
                     ret = PWGIII.UploadFile(DeviceIndex, DeviceFileName, mStream.ToArray(), (int)mStream.Length);
