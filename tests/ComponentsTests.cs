@@ -144,6 +144,35 @@ namespace Parts.Tests
             });
         }
 
+        [Fact]
+        public void ProgressMessagesReachTheLogAndTheProgressControl()
+        {
+            UI.Run(() =>
+            {
+                using (ProgressForm.ProgressForm form = new ProgressForm.ProgressForm())
+                {
+                    form.Show();
+                    CommonFunctions common = new CommonFunctions();
+                    IntPtr text = Marshal.StringToHGlobalUni("Reseller");
+                    try { common.SendMessage(form.Handle, 32769, (IntPtr)3, text); }
+                    finally { Marshal.FreeHGlobal(text); }
+                    Assert.Equal("Reseller" + Environment.NewLine, Find<TextBox>(form, "textBoxMessage").Text);
+
+                    ProgressBar bar = Find<ProgressBar>(form);
+                    TranspControl percent = Find<TranspControl>(form);
+                    common.SendMessage(form.Handle, 32769, (IntPtr)1, (IntPtr)40);
+                    Assert.Equal(40, bar.Value);
+                    Assert.Equal("40%", percent.Text);
+                    common.SendMessage(form.Handle, 32769, (IntPtr)2, IntPtr.Zero);
+                    Assert.Equal(bar.Maximum, bar.Value);
+                    Assert.Equal("100%", percent.Text);
+                    common.SendMessage(form.Handle, 32769, (IntPtr)0, IntPtr.Zero);
+                    Assert.Equal(0, bar.Value);
+                    Assert.Equal("0%", percent.Text);
+                }
+            });
+        }
+
         private static List<PictureGridControl.s_DISPLAY_IMAGE> Images(IEnumerable<string> names, Func<string, Bitmap> image)
         {
             return names.Select(n => new PictureGridControl.s_DISPLAY_IMAGE { ImageName = n, ImageData = image(n) }).ToList();
