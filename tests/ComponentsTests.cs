@@ -52,8 +52,7 @@ namespace Parts.Tests
             });
         }
 
-        [Fact]
-        public void InternetLinkStatusSetsRetryButtonAndPicture()
+        private static void ShownLink(Action<InternetLinkControl> body)
         {
             UI.Run(() =>
             {
@@ -62,49 +61,52 @@ namespace Parts.Tests
                     InternetLinkControl link = new InternetLinkControl();
                     form.Controls.Add(link);
                     form.Show();
-                    Button retry = Find<Button>(link);
-                    PictureBox picture = Find<PictureBox>(link);
-
-                    link.LinkStatus = ILC_LINK_STATUS.OFF;
-                    Assert.True(retry.Visible && retry.Enabled);
-                    Assert.False(picture.Visible);
-
-                    link.LinkStatus = ILC_LINK_STATUS.LINKING;
-                    Assert.True(retry.Visible && !retry.Enabled && picture.Visible);
-                    Assert.Equal(Color.FromArgb(0, 90, 200), ((Bitmap)picture.Image).GetPixel(0, 0));
-
-                    link.LinkStatus = ILC_LINK_STATUS.ON;
-                    Assert.True(!retry.Visible && picture.Visible);
-                    Assert.Equal(Color.FromArgb(0, 160, 0), ((Bitmap)picture.Image).GetPixel(0, 0));
-
-                    link.LinkStatus = ILC_LINK_STATUS.UNKNOWN;
-                    Assert.True(!retry.Visible && picture.Visible);
-
-                    // From a worker thread, while this thread pumps messages.
-                    Task worker = Task.Run(() => link.LinkStatus = ILC_LINK_STATUS.ERROR);
-                    UI.PumpUntil(() => worker.IsCompleted);
-                    Assert.True(retry.Visible && retry.Enabled && picture.Visible);
-                    Assert.Equal(Color.FromArgb(200, 0, 0), ((Bitmap)picture.Image).GetPixel(0, 0));
+                    body(link);
                 }
+            });
+        }
+
+        [Fact]
+        public void InternetLinkStatusSetsRetryButtonAndPicture()
+        {
+            ShownLink(link =>
+            {
+                Button retry = Find<Button>(link);
+                PictureBox picture = Find<PictureBox>(link);
+
+                link.LinkStatus = ILC_LINK_STATUS.OFF;
+                Assert.True(retry.Visible && retry.Enabled);
+                Assert.False(picture.Visible);
+
+                link.LinkStatus = ILC_LINK_STATUS.LINKING;
+                Assert.True(retry.Visible && !retry.Enabled && picture.Visible);
+                Assert.Equal(Color.FromArgb(0, 90, 200), ((Bitmap)picture.Image).GetPixel(0, 0));
+
+                link.LinkStatus = ILC_LINK_STATUS.ON;
+                Assert.True(!retry.Visible && picture.Visible);
+                Assert.Equal(Color.FromArgb(0, 160, 0), ((Bitmap)picture.Image).GetPixel(0, 0));
+
+                link.LinkStatus = ILC_LINK_STATUS.UNKNOWN;
+                Assert.True(!retry.Visible && picture.Visible);
+
+                // From a worker thread, while this thread pumps messages.
+                Task worker = Task.Run(() => link.LinkStatus = ILC_LINK_STATUS.ERROR);
+                UI.PumpUntil(() => worker.IsCompleted);
+                Assert.True(retry.Visible && retry.Enabled && picture.Visible);
+                Assert.Equal(Color.FromArgb(200, 0, 0), ((Bitmap)picture.Image).GetPixel(0, 0));
             });
         }
 
         [Fact]
         public void InternetLinkRetryRaisesButtonLinkClick()
         {
-            UI.Run(() =>
+            ShownLink(link =>
             {
-                using (Form form = new Form())
-                {
-                    InternetLinkControl link = new InternetLinkControl();
-                    form.Controls.Add(link);
-                    form.Show();
-                    int clicks = 0;
-                    link.ButtonLinkClick += (sender, e) => clicks++;
-                    link.LinkStatus = ILC_LINK_STATUS.OFF;
-                    Find<Button>(link).PerformClick();
-                    Assert.Equal(1, clicks);
-                }
+                int clicks = 0;
+                link.ButtonLinkClick += (sender, e) => clicks++;
+                link.LinkStatus = ILC_LINK_STATUS.OFF;
+                Find<Button>(link).PerformClick();
+                Assert.Equal(1, clicks);
             });
         }
 

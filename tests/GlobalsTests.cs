@@ -337,6 +337,7 @@ namespace Parts.Tests
                 Assert.Equal(new[] { "7", "8" }, lines.Select(l => l.Split(';')[0]));
                 Assert.Equal(new[] { "PF0700", "PF0100" }, lines.Select(l => l.Split(';')[10]));
                 Assert.Equal(new[] { "PI0701", "000" }, lines.Select(l => l.Split(';')[11]));
+                Assert.All(lines, l => Assert.EndsWith(";1.0", l));
                 Assert.Contains("Automfg.dat", Controls(progressForm).OfType<TextBox>().Select(t => t.Text).Aggregate((a, b) => a + b));
                 progressForm.ClearMessage();
                 progressForm.Hide();

@@ -44,7 +44,7 @@ namespace DALVINEX
 
         public void SaveToFile(s_VEHICLE_FILE data, string path)
         {
-            File.WriteAllText(path, string.Concat(data.Vehicles.Select(v => string.Join(Separator.ToString(), ToFields(v)) + LineEnd)), Encoding.Default);
+            Write(data, path, "");
         }
 
         /// <summary>
@@ -53,7 +53,11 @@ namespace DALVINEX
         /// </summary>
         public void SaveToDAT(s_VEHICLE_FILE data, string path, Version version)
         {
-            string tail = Separator + version.ToString(2);
+            Write(data, path, Separator + version.ToString(2));
+        }
+
+        private static void Write(s_VEHICLE_FILE data, string path, string tail)
+        {
             File.WriteAllText(path, string.Concat(data.Vehicles.Select(v => string.Join(Separator.ToString(), ToFields(v)) + tail + LineEnd)), Encoding.Default);
         }
 
