@@ -24,8 +24,12 @@ namespace TRANSLATE
         /// </summary>
         public string GetString(string IDS)
         {
-            string text = string.IsNullOrEmpty(IDS) ? null : Resources.ResourceManager.GetString(IDS, language);
-            return text ?? IDS;
+            return Lookup(IDS) ?? IDS;
+        }
+
+        private string Lookup(string IDS)
+        {
+            return string.IsNullOrEmpty(IDS) ? null : Resources.ResourceManager.GetString(IDS, language);
         }
 
         /// <summary>
@@ -41,8 +45,7 @@ namespace TRANSLATE
         {
             foreach (Control control in controls)
             {
-                string IDS = control.Tag as string;
-                string text = string.IsNullOrEmpty(IDS) ? null : Resources.ResourceManager.GetString(IDS, language);
+                string text = Lookup(control.Tag as string);
                 if (text != null)
                     control.Text = text;
                 TranslateControls(control.Controls);
