@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Security.Cryptography;
 using CommonResources;
-using CONVERT;
 using CRCCOMPUTE;
 
 namespace PWGCOMMAND
