@@ -338,6 +338,9 @@ namespace Parts.Tests
                 Assert.Equal(new[] { "PF0700", "PF0100" }, lines.Select(l => l.Split(';')[10]));
                 Assert.Equal(new[] { "PI0701", "000" }, lines.Select(l => l.Split(';')[11]));
                 Assert.All(lines, l => Assert.EndsWith(";1.0", l));
+                File.WriteAllText(Path.Combine(dir, "AUTO.lst"), File.ReadAllText(Path.Combine(dir, "Mine.lst")) + Row("9", "Fiat"));
+                Assert.Equal(0, CreateCustomVehicleList());
+                Assert.Equal(File.ReadAllText(Path.Combine(dir, "Mine.lst")), File.ReadAllText(Path.Combine(dir, "AUTOUSR.lst")));
                 Assert.Contains("Automfg.dat", Controls(progressForm).OfType<TextBox>().Select(t => t.Text).Aggregate((a, b) => a + b));
                 progressForm.ClearMessage();
                 progressForm.Hide();

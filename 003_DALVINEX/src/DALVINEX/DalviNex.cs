@@ -58,7 +58,7 @@ namespace DALVINEX
 
         private static void Write(s_VEHICLE_FILE data, string path, string tail)
         {
-            File.WriteAllText(path, string.Concat(data.Vehicles.Select(v => string.Join(Separator.ToString(), ToFields(v)) + tail + LineEnd)), Encoding.Default);
+            File.WriteAllBytes(path, Encoding.Default.GetBytes(string.Concat(data.Vehicles.Select(v => string.Join(Separator.ToString(), ToFields(v)) + tail + LineEnd))));
         }
 
         private static string[] ToFields(s_VEHICLE v)
