@@ -31,7 +31,7 @@ namespace Parts.Tests
                 .Invoke(control, new object[] { EventArgs.Empty });
         }
 
-        private static Bitmap Filled(Color color, int width = 8, int height = 8)
+        internal static Bitmap Filled(Color color, int width = 8, int height = 8)
         {
             Bitmap bitmap = new Bitmap(width, height);
             using (Graphics g = Graphics.FromImage(bitmap))

@@ -50,14 +50,6 @@ namespace Parts.Tests
             return PWGIII.DownloadFile(0, path, ref data) == 0 ? data : null;
         }
 
-        private static Bitmap Filled(Color color, int width, int height)
-        {
-            Bitmap bitmap = new Bitmap(width, height);
-            using (Graphics g = Graphics.FromImage(bitmap))
-                g.Clear(color);
-            return bitmap;
-        }
-
         private static byte[] Bmp(Bitmap bitmap)
         {
             using (MemoryStream stream = new MemoryStream())
@@ -293,7 +285,7 @@ namespace Parts.Tests
                 progressForm.Show();
                 using (ZipFile graphics = new ZipFile())
                 {
-                    graphics.AddEntry("img/Cmmnu01.bmp", Bmp(Filled(Color.Red, 4, 4)));
+                    graphics.AddEntry("img/Cmmnu01.bmp", Bmp(ComponentsTests.Filled(Color.Red, 4, 4)));
                     graphics.AddEntry("readme.txt", "text");
                     graphics.Save(Path.Combine(dir, "Gfx.GPH"));
                 }
@@ -401,13 +393,13 @@ namespace Parts.Tests
             UI.Run(() =>
             {
                 string dir = Group("CAR"), file = Path.Combine(dir, "Template.zip");
-                Bitmap logo = Filled(Color.Red, 320, 240);
+                Bitmap logo = ComponentsTests.Filled(Color.Red, 320, 240);
                 using (Graphics g = Graphics.FromImage(logo))
                     g.FillRectangle(Brushes.Black, 240, 180, 80, 60);
                 using (ZipFile template = new ZipFile())
                 {
                     template.AddEntry("LOGO.BMP", Bmp(logo));
-                    template.AddEntry("menu/Cmmnu01.bmp", Bmp(Filled(Color.Lime, 60, 60)));
+                    template.AddEntry("menu/Cmmnu01.bmp", Bmp(ComponentsTests.Filled(Color.Lime, 60, 60)));
                     template.Save(file);
                 }
 

@@ -9,17 +9,12 @@ namespace VELRIRIX
     {
         public const int REFUSED = -3;
 
-        private string packageID = "";
-        private IntPtr messageHandle = IntPtr.Zero;
-
         public void SetPackageID(string PackageID)
         {
-            packageID = PackageID;
         }
 
         public void SetMessageHandle(IntPtr Handle)
         {
-            messageHandle = Handle;
         }
 
         public int GetSignatureSeed(ref long Seed)
