@@ -323,6 +323,10 @@ namespace Parts.Tests
                 help.Close();
                 Assert.False(help.Visible);
                 Assert.False(help.IsDisposed);
+
+                FormClosingEventArgs exit = new FormClosingEventArgs(CloseReason.ApplicationExitCall, false);
+                typeof(Form).GetMethod("OnFormClosing", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(help, new object[] { exit });
+                Assert.False(exit.Cancel);
                 help.Dispose();
             });
         }

@@ -39,6 +39,7 @@ namespace CommonComponents
         private void pictBoxImgSmall_Click(object sender, EventArgs e)
         {
 			SmallPictClickArgs Args = new SmallPictClickArgs();
+			Args.pictControlSize = pictBoxImgSmall.Size;
 			OnSmallPictChangeRequest(Args);
         }
 		protected void OnSmallPictChangeRequest(SmallPictClickArgs args)

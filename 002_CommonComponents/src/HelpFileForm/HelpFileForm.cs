@@ -31,6 +31,7 @@ namespace HelpFileForm
 		private void ShowHelpStart()
 		{
 			webBrowser.Visible=false;
+			webBrowser.DocumentCompleted -= wb_DocumentCompleted;
 			webBrowser.DocumentCompleted += wb_DocumentCompleted;
 			panelLoad.Visible=true;
 		}
@@ -55,9 +56,12 @@ namespace HelpFileForm
 		private void HelpFileForm_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			DeleteCache();
+			// The user's close is cancelled and the form hidden so the instance can be reused; an
+			// application exit, owner close or shutdown closes it. Cached .mht copies are deleted
+			// first, ignoring failures.
+			if (e.CloseReason != CloseReason.UserClosing)
+				return;
 			Hide();
-			// The close is cancelled and the form hidden so the instance can be reused; cached
-			// .mht copies are deleted first, ignoring failures.
 			e.Cancel = true;
 		}
     }
