@@ -44,10 +44,10 @@ namespace Parts.Tests
             return string.Join(";", id, brand, "Model", "Desc", "Engine", "90", "Petrol", "EngDesc", "ECU", "1.0", protocol, protocolID, "", "", "") + "\r\n";
         }
 
-        private static byte[] Device(string path)
+        private static byte[] Device(string path, int index = 0)
         {
             byte[] data = null;
-            return PWGIII.DownloadFile(0, path, ref data) == 0 ? data : null;
+            return PWGIII.DownloadFile(index, path, ref data) == 0 ? data : null;
         }
 
         private static byte[] Bmp(Bitmap bitmap)
@@ -315,6 +315,8 @@ namespace Parts.Tests
                 Assert.Equal("Garage Rossi", Encoding.Default.GetString(Device(@"\user\Reseller.dat")));
                 Assert.Equal(0, UpgradeTemplateStartupLanguage(template, 0));
                 Assert.Equal("ITA", Encoding.Default.GetString(Device(@"SYSTEM\Startup.dat")));
+                Assert.Equal(0, UpgradeTemplateStartupLanguage(template, 1));
+                Assert.Equal("ITA", Encoding.Default.GetString(Device(@"SYSTEM\Startup.dat", 1)));
 
                 PWGIII.UploadFile(0, @"\user\AUTOUSR.dat", new byte[1], 1);
                 Assert.Equal(0, UpgradeTemplateVehicleList(dir, template, 0, false));

@@ -1,5 +1,5 @@
-// STAND-IN: the device and its driver. It keeps the device's files in memory and holds no key,
-// so it refuses every unlock and erase key. It is not the real driver.
+// STAND-IN: the devices and their driver. It keeps each device's files in memory, by device
+// index, and holds no key, so it refuses every unlock and erase key. It is not the real driver.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -40,20 +40,20 @@ namespace PWGCOMMAND
 
         private const int PROGRESS_MESSAGE = 32769;
 
-        // Paths are kept upper case, without the leading backslash.
+        // Keys are the device index and the path, upper case, without the leading backslash.
         private readonly Dictionary<string, byte[]> files = new Dictionary<string, byte[]>();
         private IntPtr messageHandle = IntPtr.Zero;
         private readonly Random random = new Random();
 
-        private static string Key(string path)
+        private static string Key(int DeviceIndex, string path)
         {
-            return path.TrimStart('\\').ToUpperInvariant();
+            return DeviceIndex + ":" + path.TrimStart('\\').ToUpperInvariant();
         }
 
-        private int Store(string path, byte[] data)
+        private int Store(int DeviceIndex, string path, byte[] data)
         {
             Report(0);
-            files[Key(path)] = data;
+            files[Key(DeviceIndex, path)] = data;
             Report(2);
             return 0;
         }
@@ -76,13 +76,13 @@ namespace PWGCOMMAND
         {
             byte[] copy = new byte[Length];
             Array.Copy(Data, copy, Length);
-            return Store(FilePath, copy);
+            return Store(DeviceIndex, FilePath, copy);
         }
 
         public int DownloadFile(int DeviceIndex, string FilePath, ref byte[] Data)
         {
             byte[] stored;
-            if (!files.TryGetValue(Key(FilePath), out stored))
+            if (!files.TryGetValue(Key(DeviceIndex, FilePath), out stored))
                 return FILE_NOT_FOUND;
             Report(0);
             Data = (byte[])stored.Clone();
@@ -92,12 +92,12 @@ namespace PWGCOMMAND
 
         public int Delete_File(int DeviceIndex, string FilePath)
         {
-            return files.Remove(Key(FilePath)) ? 0 : DELETE_NOT_FOUND;
+            return files.Remove(Key(DeviceIndex, FilePath)) ? 0 : DELETE_NOT_FOUND;
         }
 
         public int File_Exist(int DeviceIndex, string Dir, string FileName)
         {
-            return files.ContainsKey(Key(Dir + "\\" + FileName)) ? 0 : FILE_NOT_FOUND;
+            return files.ContainsKey(Key(DeviceIndex, Dir + "\\" + FileName)) ? 0 : FILE_NOT_FOUND;
         }
 
         /// <summary>
@@ -106,7 +106,7 @@ namespace PWGCOMMAND
         public int File_CRC32(int DeviceIndex, string FilePath, ref uint CRC)
         {
             byte[] stored;
-            if (!files.TryGetValue(Key(FilePath), out stored))
+            if (!files.TryGetValue(Key(DeviceIndex, FilePath), out stored))
                 return FILE_NOT_FOUND;
             CRC = new CONVERT.Convert().ReverseUInt32(new CRC32().Calculate(stored));
             return 0;
@@ -114,22 +114,22 @@ namespace PWGCOMMAND
 
         public int Upload_Language(int DeviceIndex, byte[] Data, string FileName)
         {
-            return Store("LANGUAGE\\" + FileName, Data);
+            return Store(DeviceIndex, "LANGUAGE\\" + FileName, Data);
         }
 
         public int Upload_Language(int DeviceIndex, string LocalFile, string LanguageCode)
         {
-            return Store("LANGUAGE\\" + LanguageCode + ".LNG", File.ReadAllBytes(LocalFile));
+            return Store(DeviceIndex, "LANGUAGE\\" + LanguageCode + ".LNG", File.ReadAllBytes(LocalFile));
         }
 
         public int Upload_Datalogging_Language(int DeviceIndex, string LocalFile, string LanguageCode)
         {
-            return Store("DATALOG\\" + LanguageCode + ".DLG", File.ReadAllBytes(LocalFile));
+            return Store(DeviceIndex, "DATALOG\\" + LanguageCode + ".DLG", File.ReadAllBytes(LocalFile));
         }
 
         public int Upload_Image(int DeviceIndex, MemoryStream Image, string FileName)
         {
-            return Store("IMAGES\\" + FileName, Image.ToArray());
+            return Store(DeviceIndex, "IMAGES\\" + FileName, Image.ToArray());
         }
 
         /// <summary>
@@ -137,7 +137,7 @@ namespace PWGCOMMAND
         /// </summary>
         public int Set_Language(int DeviceIndex, byte[] LanguageCode)
         {
-            files[Key("SYSTEM\\Startup.dat")] = LanguageCode;
+            files[Key(DeviceIndex, "SYSTEM\\Startup.dat")] = LanguageCode;
             return 0;
         }
 

@@ -1236,7 +1236,7 @@ namespace PWGGlobals
 
             s_TEMPLATE_LANGUAGE language = TEMPLATE.LanguageList.Find(x => x.Startup);
             progressForm.SetMessage("Startup: " + PWGTemplate.GetDeviceDesc(language.ID));
-            ret = PWGIII.Set_Language(0, Encoding.Default.GetBytes(PWGTemplate.GetDefaultExtension(language.ID)));
+            ret = PWGIII.Set_Language(DeviceIndex, Encoding.Default.GetBytes(PWGTemplate.GetDefaultExtension(language.ID)));
             if (ret != 0)
                 return ret;
             
@@ -1353,8 +1353,7 @@ namespace PWGGlobals
                 {
                     MemoryStream mStream = new MemoryStream();
                     fileEntry.Extract(mStream);
-                    Image image = new Bitmap(mStream);
-
+                    using (Image image = new Bitmap(mStream))
                     using (Graphics graphics = Graphics.FromImage(newBitmap))
                     {
                         graphics.DrawImage(image, new Rectangle(0, 0, image.Width, image.Height), 0, 0, image.Width, image.Height, GraphicsUnit.Pixel, attributes);
@@ -1369,8 +1368,7 @@ namespace PWGGlobals
                 {
                     MemoryStream mStream = new MemoryStream();
                     fileEntry.Extract(mStream);
-                    Image image = new Bitmap(mStream);
-
+                    using (Image image = new Bitmap(mStream))
                     using (Graphics graphics = Graphics.FromImage(newBitmap))
                     {
                         graphics.DrawImage(image, new Rectangle(20, 10, image.Width, image.Height), 0, 0, image.Width, image.Height, GraphicsUnit.Pixel, attributes);
@@ -1381,6 +1379,8 @@ namespace PWGGlobals
 
             Image.GetThumbnailImageAbort callB = new Image.GetThumbnailImageAbort(ThumbnailCallback);
             previewImage = newBitmap.GetThumbnailImage(100, 75, callB, IntPtr.Zero);
+            newBitmap.Dispose();
+            attributes.Dispose();
             template.Dispose();
         }
 
