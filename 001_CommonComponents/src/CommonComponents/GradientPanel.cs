@@ -55,13 +55,14 @@ namespace CommonComponents
             // Call the OnPaint method of the base class.
             base.OnPaint(e);
 
-            // Declare and instantiate a new LinearGradientBrush.
-            Brush b = new System.Drawing.Drawing2D.LinearGradientBrush(
+            // Declare and instantiate a new LinearGradientBrush, disposed once it has painted.
+            using (Brush b = new System.Drawing.Drawing2D.LinearGradientBrush(
                this.ClientRectangle, UpperColor, LowerColor,
-               System.Drawing.Drawing2D.LinearGradientMode.Vertical);
-
-            // Fill the panel's surface with the LinearGradientBrush.
-            e.Graphics.FillRectangle(b, this.ClientRectangle);
+               System.Drawing.Drawing2D.LinearGradientMode.Vertical))
+            {
+                // Fill the panel's surface with the LinearGradientBrush.
+                e.Graphics.FillRectangle(b, this.ClientRectangle);
+            }
         }
         /// <summary>
         /// The gradient spans the whole client rectangle, so a resize changes every band. Without a

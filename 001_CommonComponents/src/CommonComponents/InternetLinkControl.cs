@@ -25,7 +25,8 @@ namespace CommonComponents
 
                 // Each change goes through Invoke, so the setter may be called from worker
                 // threads. Exceptions from these updates are caught and discarded, and the new
-                // value is stored first either way.
+                // value is stored first either way; a value set before the handle exists is shown
+                // by OnHandleCreated.
                 try
                 {
                     switch (linkStatus)
@@ -121,6 +122,15 @@ namespace CommonComponents
         public InternetLinkControl()
         {
             InitializeComponent();
+        }
+
+        /// <summary>
+        /// Invoke needs the handle, so a status set before it existed is shown now.
+        /// </summary>
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            LinkStatus = linkStatus;
         }
 
         private void buttonRetry_Click(object sender, EventArgs e)
