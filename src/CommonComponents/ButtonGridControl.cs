@@ -63,9 +63,9 @@ namespace CommonComponents
 
 			 pictBoxImgSmall.BackgroundImageLayout = ImageLayout.Stretch;
         }
-         public void SubsSmallBackground(Image dummy, ButtonGridControl PCT)
+         public void SubsSmallBackground(Image image, ButtonGridControl PCT)
         {
-            PCT.pictBoxImgSmall.BackgroundImage = dummy;
+            PCT.pictBoxImgSmall.BackgroundImage = image;
             PCT.pictBoxImgSmall.BackgroundImageLayout = ImageLayout.Stretch;
         }
 

@@ -83,25 +83,25 @@ namespace CommonComponents
 			// already have a BackgroundImage.
 			PictureBox p = C as PictureBox;
 			Size s = new Size(p.Width, p.Height);
-			Bitmap _a = new Bitmap(p.BackgroundImage, s);
+			Bitmap background = new Bitmap(p.BackgroundImage, s);
 			p.BackgroundImage = null;
 			for (int x = 0; x < s.Width-1; x++)
 			{
 				for (int y = 0; y < s.Height-1; y++)
 				{
-					if (_a.GetPixel(x, y) == Color.FromArgb(255, 0, 0, 0))
+					if (background.GetPixel(x, y) == Color.FromArgb(255, 0, 0, 0))
 					{
-						_a.SetPixel(x, y, Color.Transparent);
+						background.SetPixel(x, y, Color.Transparent);
 					}
 				}
-				_a.SetPixel(x, s.Height-1, Color.Transparent); //Set the pixel colour to transparent colour
+				background.SetPixel(x, s.Height-1, Color.Transparent); //Set the pixel colour to transparent colour
 			}
 			// This also covers the last column, which the first loop does not reach.
 			for (int y = 0; y < s.Height; y++)
 			{
-				_a.SetPixel(s.Width-1, y, Color.Transparent);
+				background.SetPixel(s.Width-1, y, Color.Transparent);
 			}
-			p.BackgroundImage = _a;
+			p.BackgroundImage = background;
 		}
 		
 		/// <summary>
@@ -150,25 +150,25 @@ namespace CommonComponents
 		/// Carica l'immagine di Background per la picturebox individuata dai
 		/// parametri d'input
 		/// </summary>
-		/// <param name="dummy">Immagine caricata</param>
+		/// <param name="image">Immagine caricata</param>
 		/// <param name="p">Posizione d'interesse</param>
-		public void SubsImage(Image dummy, PictClickArgs p)
+		public void SubsImage(Image image, PictClickArgs p)
 		{
 			// X is the table column and Y the table row (0 or 2), as set by the click handlers. No
 			// background removal happens here.
 			Control C = tableImgPanel.GetControlFromPosition(p.pictControlPosition.X, p.pictControlPosition.Y);
-			C.BackgroundImage = dummy;
+			C.BackgroundImage = image;
 			C.BackgroundImageLayout = ImageLayout.Stretch;
 		}
 
 		/// <summary>
 		/// Carica l'immagine di Background sul controllo d'ingresso
 		/// </summary>
-		/// <param name="dummy">Immagine caricata</param>
+		/// <param name="image">Immagine caricata</param>
 		/// <param name="PCT">Controlo di interesse</param>
-		public void SubsBackground(Image dummy, Control PCT)
+		public void SubsBackground(Image image, Control PCT)
 		{
-			PCT.BackgroundImage = dummy;
+			PCT.BackgroundImage = image;
 			PCT.BackgroundImageLayout = ImageLayout.Stretch;
 		}
 

@@ -500,9 +500,9 @@ namespace PWGGlobals
                 bool updateNeeded = false;
                 if (File.Exists(localFile))
                 {
-                    byte[] localEMPTY = File.ReadAllBytes(localFile);
+                    byte[] localUpdater = File.ReadAllBytes(localFile);
                     MD5Comp MD5Calculate = new MD5Comp();
-                    updateNeeded = MD5Calculate.Compare(localEMPTY, updateInfo.MD5);
+                    updateNeeded = MD5Calculate.Compare(localUpdater, updateInfo.MD5);
                 }
                 else
                     updateNeeded = true;
@@ -857,8 +857,8 @@ namespace PWGGlobals
         {
             bool isValidated = false;
 
-            string[] ProctTYpes = { "PF", "PI", "RT", "RI" };
-            if (ProctTYpes.Any(x => Path.GetFileName(FileName).StartsWith(x, StringComparison.OrdinalIgnoreCase)))
+            string[] ProtocolTypes = { "PF", "PI", "RT", "RI" };
+            if (ProtocolTypes.Any(x => Path.GetFileName(FileName).StartsWith(x, StringComparison.OrdinalIgnoreCase)))
             {
                 isValidated = !ProtocolsList.Any(x => Path.GetFileName(FileName).Contains(x));
             }
@@ -875,7 +875,7 @@ namespace PWGGlobals
         ****************************************************************************************************/
         public static bool IsWrongVehicleList(String FileName)
         {
-            bool IsEvadered = false;
+            bool isWrong = false;
 
             String InternalFileName = Path.GetFileNameWithoutExtension(FileName).ToUpper();
 
@@ -883,10 +883,10 @@ namespace PWGGlobals
             {
                 if (InternalFileName.Contains(vehicle.VehiclesFileName))
                 {
-                    IsEvadered = !GroupList.Any(x=> x.ID == Common.GetEnumDefaultValue(vehicle.VehicleGroup));
+                    isWrong = !GroupList.Any(x=> x.ID == Common.GetEnumDefaultValue(vehicle.VehicleGroup));
                 }
             }
-            return (IsEvadered);
+            return (isWrong);
         }
 
         /*****************************************************************************************************
