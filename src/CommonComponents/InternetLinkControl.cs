@@ -62,9 +62,8 @@ namespace CommonComponents
                             break;
                     }
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
-                    string Text = ex.Message;
                 }
 
                 Invalidate();
@@ -73,39 +72,7 @@ namespace CommonComponents
 
         public delegate void ButtonLinkClickHandler(object sender, ButtonLinkClickEventArgs e);
 
-        private ButtonLinkClickHandler ButtonLinkClickEvent;
-
-        /// <summary>
-        /// The add and remove accessors update the delegate field without a lock. CompareExchange
-        /// retries until no other thread changed the field between the read and the write, so
-        /// concurrent subscriptions are not lost.
-        /// </summary>
-        public event ButtonLinkClickHandler ButtonLinkClick
-        {
-            add
-            {
-                ButtonLinkClickHandler handler = ButtonLinkClickEvent;
-                ButtonLinkClickHandler xchg;
-                do
-                {
-                    xchg = handler;
-                    handler = System.Threading.Interlocked.CompareExchange(
-                        ref ButtonLinkClickEvent, (ButtonLinkClickHandler)Delegate.Combine(xchg, value), xchg);
-                } while (handler != xchg);
-            }
-
-            remove
-            {
-                ButtonLinkClickHandler handler = ButtonLinkClickEvent;
-                ButtonLinkClickHandler xchg;
-                do
-                {
-                    xchg = handler;
-                    handler = System.Threading.Interlocked.CompareExchange(
-                        ref ButtonLinkClickEvent, (ButtonLinkClickHandler)Delegate.Remove(xchg, value), xchg);
-                } while (handler != xchg);
-            }
-        }
+        public event ButtonLinkClickHandler ButtonLinkClick;
 
         /// <summary>
         /// Loads "&lt;resourceRoot&gt;.Resources" from the entry assembly, so "App.Properties"
@@ -137,7 +104,7 @@ namespace CommonComponents
         {
             // Copy to a local first, so that a handler removed on another thread after the null
             // check cannot be invoked as null.
-            ButtonLinkClickHandler handler = ButtonLinkClickEvent;
+            ButtonLinkClickHandler handler = ButtonLinkClick;
             if (handler != null)
                 handler(this, new ButtonLinkClickEventArgs());
         }
