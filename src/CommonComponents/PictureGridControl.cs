@@ -53,9 +53,9 @@ namespace CommonComponents
 					if (C is PictureBox)
 					{
 						C.Width = (int)((float)(i_width * CommonResources.SYRIMEXScreenDimension.ImageDimensions[0, 1]) /
-								 (float)CommonResources.SYRIMEXScreenDimension.ImageDimensions[0, 0]);
+								 CommonResources.SYRIMEXScreenDimension.ImageDimensions[0, 0]);
 						C.Height = (int)((float)(i_height * CommonResources.SYRIMEXScreenDimension.ImageDimensions[0, 3]) /
-								  (float)CommonResources.SYRIMEXScreenDimension.ImageDimensions[0, 2]);
+								  CommonResources.SYRIMEXScreenDimension.ImageDimensions[0, 2]);
 					}
 				}
 				else
@@ -63,9 +63,9 @@ namespace CommonComponents
 					if (C is PictureBox)
 					{
 						C.Width = (int)((float)(i_width * CommonResources.SYRIMEXScreenDimension.ImageDimensions[1, 1]) / 
-								 (float)CommonResources.SYRIMEXScreenDimension.ImageDimensions[1, 0]);
+								 CommonResources.SYRIMEXScreenDimension.ImageDimensions[1, 0]);
 						C.Height = (int)((float)(i_height * CommonResources.SYRIMEXScreenDimension.ImageDimensions[1, 3]) / 
-								  (float)CommonResources.SYRIMEXScreenDimension.ImageDimensions[1, 2]);
+								  CommonResources.SYRIMEXScreenDimension.ImageDimensions[1, 2]);
 					}
 				}
 			}

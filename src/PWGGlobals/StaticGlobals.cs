@@ -836,8 +836,8 @@ namespace PWGGlobals
 
             foreach (string line in lines)
             {
-                string TempRow = line.Split(';')[10];
-                string TempCode = line.Split(';')[11];
+                string TempRow = line.Split(';')[(int)FIELD_LST.PROTOCOL];
+                string TempCode = line.Split(';')[(int)FIELD_LST.PROTOCOL_ID];
 
                 ProtocolsList.Add(TempRow);
                 if (!TempCode.Equals("000"))
@@ -995,12 +995,12 @@ namespace PWGGlobals
             {
                 var filterCodes = new List<string>(Encoding.Default.GetString(dataBuffer)
                     .Split(new[] { "\r\n" }, StringSplitOptions.RemoveEmptyEntries).ToList()
-                    .Select(x => x.Split(';')[0]));
+                    .Select(x => x.Split(';')[(int)FIELD_LST.ID]));
 
                 s_VEHICLE_FILE vehicleData = new s_VEHICLE_FILE(GroupList.ElementAt(0).ID);
                 VehicleList.LoadFromFile(ProtocolsDir + "\\" + DefaultVehiclesFileName(GroupList.ElementAt(0).ID) + VehicleList.DefaultListFileExt, ref vehicleData);
 
-                vehicleData.Vehicles = vehicleData.Vehicles.Where(x => filterCodes.Contains(x.ID)).Select(y=>y).ToList();
+                vehicleData.Vehicles = vehicleData.Vehicles.Where(x => filterCodes.Contains(x.ID)).ToList();
 
                 VehicleList.SaveToFile(vehicleData, ProtocolsDir + "\\" + DefaultVehiclesFileName(GroupList.ElementAt(0).ID) + VehicleList.DefaultCustomSuffix + VehicleList.DefaultListFileExt);
                 return 0;

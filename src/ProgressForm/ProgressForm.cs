@@ -52,7 +52,7 @@ namespace ProgressForm
                     {
                         if ((int)m.WParam == 4 | (int)m.WParam == 3)
                         {
-                            new CommonFunctions().ProgressMessage(m, (ProgressBar)null, (Control)null, textBoxMessage);
+                            new CommonFunctions().ProgressMessage(m, null, null, textBoxMessage);
                         }
                         else
                         {
