@@ -205,9 +205,9 @@ namespace Parts.Tests
                 Click(picture);
                 Assert.Equal(1, clicks);
 
-                Bitmap dummy = Filled(Color.Green);
-                grid.SubsSmallBackground(dummy, grid);
-                Assert.Same(dummy, picture.BackgroundImage);
+                Bitmap image = Filled(Color.Green);
+                grid.SubsSmallBackground(image, grid);
+                Assert.Same(image, picture.BackgroundImage);
             });
         }
 
@@ -293,11 +293,11 @@ namespace Parts.Tests
                 Assert.Equal(new[] { new Point(0, 0), new Point(1, 0), new Point(0, 2), new Point(1, 2) }, positions);
                 Assert.Equal(1, back);
 
-                Bitmap dummy = Filled(Color.Green);
-                grid.SubsImage(dummy, new PictureGridControl.PictClickArgs { pictControlPosition = new Point(1, 2) });
-                Assert.Same(dummy, table.GetControlFromPosition(1, 2).BackgroundImage);
-                grid.SubsBackground(dummy, table);
-                Assert.Same(dummy, table.BackgroundImage);
+                Bitmap image = Filled(Color.Green);
+                grid.SubsImage(image, new PictureGridControl.PictClickArgs { pictControlPosition = new Point(1, 2) });
+                Assert.Same(image, table.GetControlFromPosition(1, 2).BackgroundImage);
+                grid.SubsBackground(image, table);
+                Assert.Same(image, table.BackgroundImage);
             });
         }
 
